@@ -123,6 +123,6 @@ public class indicator : MonoBehaviour
 
     public void indicatore()
     {
-
+        checkIndicator = true;
     }
 }
