@@ -6,12 +6,7 @@ using UnityEngine.UI;
 
 class Program
 {
-    static T Make<T>(string name, bool active = true) where T : Component, new()
-    {
-        var g = new GameObject(name);
-        g.SetActive(active);
-        return g.AddComponent<T>();
-    }
+    static T Make<T>(string name) where T : Component, new() { return new GameObject(name).AddComponent<T>(); }
 
     static GameObject Hidden(string name)
     {
@@ -25,7 +20,8 @@ class Program
     static void Main()
     {
         // Title: the hold-to-start prompt over the closed loading screen.
-        var loading = Make<LoadingWait1>("LoadingScreen", false);
+        var loading = Make<LoadingWait1>("LoadingScreen");
+        loading.gameObject.SetActive(false);
         loading.full = Make<Image>("Bar");
         loading.full.fillAmount = 0;
         loading.percentage = Make<Text>("Percentage");
@@ -38,10 +34,10 @@ class Program
         Engine.Step(1);
         bool shown = hold.tap.activeSelf;
         Engine.Step(60);
-        Console.WriteLine($"Title: tap hint blinks: shown {shown}, hidden after 1 s {!hold.tap.activeSelf}");
+        Console.WriteLine($"Title: tap hint shown {shown}, hidden after 1 s {!hold.tap.activeSelf}");
         hold.Down();
         Engine.Step(20);
-        Console.WriteLine($"Title: pressed: fill {hold.img.fillAmount:0.00}, prompt alpha {hold.start.alpha:0.00}");
+        Console.WriteLine($"Title: pressed, fill {hold.img.fillAmount:0.00}, prompt alpha {hold.start.alpha:0.00}");
         Engine.Step(35);
         Console.WriteLine($"Title: loading screen open {loading.gameObject.activeSelf}, prompt closed {!hold.gameObject.activeSelf}");
 
@@ -49,7 +45,7 @@ class Program
         Engine.Step(100);
         Console.WriteLine($"Loading: bar {loading.full.fillAmount:0.00}, shows {loading.percentage.text}");
         Engine.Step(150);
-        Console.WriteLine($"Loading: menu open {loading.menu.activeSelf}, loading screen closed {!loading.gameObject.activeSelf}, shows {loading.percentage.text}, ads requested {ADManager.requests}");
+        Console.WriteLine($"Loading: menu open {loading.menu.activeSelf}, loading closed {!loading.gameObject.activeSelf}, shows {loading.percentage.text}, ads {ADManager.requests}");
 
         // Driving: the car passes a "use" zone, then an "off" zone with the indicator on and one without.
         var car = Make<indicator>("Car");
@@ -69,11 +65,11 @@ class Program
         car.gameObject.SendMessage("OnTriggerEnter", Zone("off"));
         shown = car.textBonus.activeSelf;
         Engine.Step(61);
-        Console.WriteLine($"Driving: indicator on: bonus shown {shown}, SCORE {car.SCORE.text}");
+        Console.WriteLine($"Driving: indicator on, bonus shown {shown}, SCORE {car.SCORE.text}");
         car.gameObject.SendMessage("OnTriggerEnter", Zone("off"));
         shown = car.textDeduct.activeSelf;
         Engine.Step(61);
-        Console.WriteLine($"Driving: indicator off: deduction shown {shown}, SCORE {car.SCORE.text}");
+        Console.WriteLine($"Driving: indicator off, deduction shown {shown}, SCORE {car.SCORE.text}");
 
         // Parking: the wheels enter the spot one by one, for the level that the level select stored.
         PlayerPrefs.SetString("Level", "1");
@@ -84,14 +80,16 @@ class Program
         lot.FullImage = Hidden("FullImage");
         var complete = Hidden("LevelComplete");
         complete.transform.SetParent(new GameObject("UI") { tag = "UI" }.transform);
+        var bars = "";
         foreach (var wheel in new[] { "FL", "FR", "RR", "RL" })
         {
             lot.gameObject.SendMessage("OnTriggerEnter", Make<Collider>(wheel));
             Engine.Step(25);
-            Console.WriteLine($"Parking: {wheel} in: bar {lot.progress.fillAmount:0.00}, full image shown {lot.FullImage.activeSelf}");
+            bars += $" {wheel} {lot.progress.fillAmount:0.00}";
         }
+        Console.WriteLine($"Parking: wheels in, bar{bars}, full image shown {lot.FullImage.activeSelf}");
         Engine.Step(5);
-        Console.WriteLine($"Parking: parked: car kinematic {body.isKinematic}, controls closed {!lot.controls.activeSelf}, level complete open {complete.activeSelf}, Score {PlayerPrefs.GetInt("Score")}, Level2 {PlayerPrefs.GetString("Level2")}, parktest {TimeController.parktest}, ads requested {ADManager.requests}");
+        Console.WriteLine($"Parking: car kinematic {body.isKinematic}, controls closed {!lot.controls.activeSelf}, level complete open {complete.activeSelf}, Score {PlayerPrefs.GetInt("Score")}, Level2 {PlayerPrefs.GetString("Level2")}, parktest {TimeController.parktest}, ads {ADManager.requests}");
 
         // Failure, as a second round: three hits end the level.
         var level = Make<level>("Level");
@@ -110,6 +108,6 @@ class Program
             shownHits += ", " + level.HitText.text;
         }
         Engine.Step(100);
-        Console.WriteLine($"Failure: hits left {shownHits}: failed panel open {level.failedPanel.activeSelf}, controls closed {!level.controls.activeSelf}, isTimeOver {TimeController.isTimeOver}, ads requested {ADManager.requests}");
+        Console.WriteLine($"Failure: hits left {shownHits}, failed panel open {level.failedPanel.activeSelf}, controls closed {!level.controls.activeSelf}, isTimeOver {TimeController.isTimeOver}, ads {ADManager.requests}");
     }
 }

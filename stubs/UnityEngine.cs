@@ -54,7 +54,7 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        public string tag = "Untagged";
+        public string tag;
         public bool activeSelf = true;
         public Transform transform;
         internal List<Component> components = new List<Component>();
@@ -96,18 +96,9 @@ namespace UnityEngine
             return (T)components.Find(c => c is T);
         }
 
-        public void SendMessage(string method, object value)
-        {
-            foreach (var c in components.ToArray())
-            {
-                Engine.Call(c, method, value);
-            }
-        }
+        public void SendMessage(string method, object value) { components.ToList().ForEach(c => Engine.Call(c, method, value)); }
 
-        public static GameObject FindWithTag(string tag)
-        {
-            return Engine.scene.Find(g => g.activeSelf && g.tag == tag);
-        }
+        public static GameObject FindWithTag(string tag) { return Engine.scene.Find(g => g.activeSelf && g.tag == tag); }
 
         public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
     }
