@@ -45,7 +45,7 @@ public class level : MonoBehaviour
     void Update()
     {
         // With totalHit 3, the label shows 3, 2, 1, then failure on the third hit. The mission
-        // flag makes the failure steps and the ad run once.
+        // flag makes the failure steps and the ad run once, and keeps the label at 0 after it.
         if(hitcount >=totalHit && !mission)
         {
             HitText.text = "0";
@@ -56,7 +56,7 @@ public class level : MonoBehaviour
 
             ADManager.GameplayAd();
         }
-        else
+        else if(!mission)
         {
             HitText.text = (totalHit - hitcount).ToString();
         }

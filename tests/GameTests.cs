@@ -171,14 +171,14 @@ public class GameTests
         var wall = new GameObject("") { tag = "hit" };
         Engine.Step(1);
         var shown = level.HitText.text;
-        for (int hit = 0; hit < 3; hit++)
+        for (int hit = 0; hit < 4; hit++)
         {
             car.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = wall });
             Engine.Step(1);
             shown += level.HitText.text;
         }
         Engine.Step(100);
-        Assert.Equal("3210", shown);
+        Assert.Equal("32100", shown);
         Assert.True(level.failedPanel.activeSelf);
         Assert.False(level.controls.activeSelf);
         Assert.True(TimeController.isTimeOver);
