@@ -48,7 +48,7 @@ public class indicator : MonoBehaviour
         {
             // Disabling the object lets it trigger only once.
             other.gameObject.SetActive(false);
-           StartCoroutine(indicatorr()); 
+           StartCoroutine(ShowUse()); 
 
         }
         if (other.gameObject.tag == "off")
@@ -61,12 +61,12 @@ public class indicator : MonoBehaviour
             }
            else if (!checkIndicator)
             {
-                StartCoroutine(Offindicator1());
+                StartCoroutine(OffDeduct());
             }
         }
     }
 
-    IEnumerator indicatorr()
+    IEnumerator ShowUse()
     {
         textUse.SetActive(true);
        
@@ -87,7 +87,7 @@ public class indicator : MonoBehaviour
         checkIndicator = false;
 
     }
-    IEnumerator Offindicator1()
+    IEnumerator OffDeduct()
     {
         textDeduct.SetActive(true);
         yield return new WaitForSeconds(1);
