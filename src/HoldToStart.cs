@@ -46,7 +46,7 @@ public class HoldToStart : MonoBehaviour {
     /// Each step lowers i by 0.02, fading the prompt and emptying the fill together. Starting from
     /// 1, this takes about 50 steps.
     /// </summary>
-    IEnumerator fillip()
+    IEnumerator EmptyFill()
     {
         while (img.fillAmount>0)
         {
@@ -61,7 +61,7 @@ public class HoldToStart : MonoBehaviour {
     }
     public void Down()
     {
-        StartCoroutine(fillip());
+        StartCoroutine(EmptyFill());
     }
    public void UP()
     {
