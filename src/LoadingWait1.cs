@@ -10,7 +10,7 @@ public class LoadingWait1 : MonoBehaviour
     public Text percentage;
     public GameObject menu;
 
-    int a;
+    int percent;
     private void OnEnable()
     {
         StartCoroutine(Wait());
@@ -22,8 +22,8 @@ public class LoadingWait1 : MonoBehaviour
         // At 0.004 per frame, the bar fills in 250 frames. Image clamps fillAmount at 1, so the
         // equality check is reached.
         full.fillAmount += 0.004f;
-        a = (int)(full.fillAmount * 100);
-        percentage.text = a.ToString();
+        percent = (int)(full.fillAmount * 100);
+        percentage.text = percent.ToString();
         if (full.fillAmount == 1)
         {
 
