@@ -10,7 +10,7 @@ public class ParkingLot : MonoBehaviour {
     /// Wheels inside the spot, in quarters: each of FL, FR, RR and RL adds 0.25, giving 0 to 1.
     /// Quarter sums are exact in float, which lets Update compare with ==.
     /// </summary>
-    private float CFS;
+    private float inSpot;
     public bool stay;
     public bool exit;
 
@@ -21,46 +21,46 @@ public class ParkingLot : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-        // Moves the bar 0.01 per frame toward CFS; the rising checks come first, so near a target
+        // Moves the bar 0.01 per frame toward inSpot; the rising checks come first, so near a target
         // the bar hovers within one step of it.
-        if (CFS == 0.25 && progress.fillAmount <= 0.25)
+        if (inSpot == 0.25 && progress.fillAmount <= 0.25)
         {
             progress.fillAmount += 0.01f;
         }
-        else if (CFS == 0.5 && progress.fillAmount <= 0.5)
+        else if (inSpot == 0.5 && progress.fillAmount <= 0.5)
         {
             progress.fillAmount += 0.01f;
         }
-        else if (CFS == 0.75 && progress.fillAmount <= 0.75)
+        else if (inSpot == 0.75 && progress.fillAmount <= 0.75)
         {
             progress.fillAmount += 0.01f;
         }
-        else if (CFS == 1 && progress.fillAmount <= 1)
+        else if (inSpot == 1 && progress.fillAmount <= 1)
         {
             progress.fillAmount += 0.01f;
         }
-        else if (CFS == 0.75 && progress.fillAmount >= 0.75)
+        else if (inSpot == 0.75 && progress.fillAmount >= 0.75)
         {
             progress.fillAmount -= 0.01f;
         }
-        else if (CFS == 0.5 && progress.fillAmount >= 0.5)
+        else if (inSpot == 0.5 && progress.fillAmount >= 0.5)
         {
             progress.fillAmount -= 0.01f;
         }
-        else if (CFS == 0.25 && progress.fillAmount >= 0.25)
+        else if (inSpot == 0.25 && progress.fillAmount >= 0.25)
         {
             progress.fillAmount -= 0.01f;
         }
-        else if (CFS == 0 && progress.fillAmount >= 0)
+        else if (inSpot == 0 && progress.fillAmount >= 0)
         {
             progress.fillAmount -= 0.01f;
         }
-        if (CFS > 0)
+        if (inSpot > 0)
         {
             FullImage.SetActive(true);
         }
         
-        // Exactly 1 is reached because fillAmount clamps to 0..1; resetting CFS drains the bar
+        // Exactly 1 is reached because fillAmount clamps to 0..1; resetting inSpot drains the bar
         // next frame, so this block runs once.
         if (progress.fillAmount == 1)
         {
@@ -73,7 +73,7 @@ public class ParkingLot : MonoBehaviour {
             // throws if Level is not a number.
             PlayerPrefs.SetString("Level" + (int.Parse(PlayerPrefs.GetString("Level")) + 1), "unlocked");
             TimeController.parktest = true;
-            CFS = 0;
+            inSpot = 0;
             print("hello");
             ADManager.GameplayAd();
                 
@@ -85,19 +85,19 @@ public class ParkingLot : MonoBehaviour {
     {
         if (col.gameObject.name == "FL")
         {
-            CFS = CFS + 0.25f;
+            inSpot = inSpot + 0.25f;
         }
         if (col.gameObject.name == "FR")
         {
-            CFS = CFS + 0.25f;
+            inSpot = inSpot + 0.25f;
         }
         if (col.gameObject.name == "RR")
         {
-            CFS = CFS + 0.25f;
+            inSpot = inSpot + 0.25f;
         }
         if (col.gameObject.name == "RL")
         {
-            CFS = CFS + 0.25f;
+            inSpot = inSpot + 0.25f;
         }
     }
 
@@ -105,19 +105,19 @@ public class ParkingLot : MonoBehaviour {
     {
         if (col.gameObject.name == "FL")
         {
-            CFS = CFS - 0.25f;
+            inSpot = inSpot - 0.25f;
         }
         if (col.gameObject.name == "FR")
         {
-            CFS = CFS - 0.25f;
+            inSpot = inSpot - 0.25f;
         }
         if (col.gameObject.name == "RR")
         {
-            CFS = CFS - 0.25f;
+            inSpot = inSpot - 0.25f;
         }
         if (col.gameObject.name == "RL")
         {
-            CFS = CFS - 0.25f;
+            inSpot = inSpot - 0.25f;
         }
     }
     
